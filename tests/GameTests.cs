@@ -52,6 +52,14 @@ public class GameTests {
 		return Get ("Car1").transform;
 	}
 
+	// Rotors and their sound stopped, gravity back, out of flight.
+	void AssertFlightEnded () {
+		Assert.False (rotationwings.startrotate || rotationwings1.startrotate1);
+		Assert.Contains ("sound heli stop", Said ());
+		Assert.True (Get<Rigidbody> ("Car1").useGravity);
+		Assert.False (DriveMe.IsFlyCar);
+	}
+
 	static string Icon () {
 		return Get<RawImage> ("PlaneIcon").texture.name;
 	}
@@ -246,17 +254,16 @@ public class GameTests {
 		Assert.True (car.DestroyFan);
 		Run ("tap Main Camera PlaneClick");
 		Assert.Equal ("planered", Icon ());
-		Assert.False (rotationwings.startrotate || rotationwings1.startrotate1);
-		Assert.Contains ("sound heli stop", Said ());
-		Assert.True (Get<Rigidbody> ("Car1").useGravity);
-		Assert.False (DriveMe.IsFlyCar);
+		AssertFlightEnded ();
 	}
 
 	[Fact]
 	public void FlightSpeedFollowsTheLever () {
 		Transform car = TakeOff ();
-		foreach ((string lever, float speed) step in new [] { ("", 45f), ("LiverDown", 90f), ("LiverUp", 45f) }) {
-			Run ("tap Car1 " + step.lever);
+		foreach ((string lever, float speed) step in new [] { (null, 45f), ("LiverDown", 90f), ("LiverUp", 45f) }) {
+			if (step.lever != null) {
+				Run ("tap Car1 " + step.lever);
+			}
 			float z = car.position.z;
 			Run ("wait 1");
 			Assert.Equal (step.speed, car.position.z - z, 1);
@@ -312,10 +319,7 @@ public class GameTests {
 		Assert.NotNull (Get ("Sparks(Clone)"));
 		Assert.NotNull (Get ("FanWreck(Clone)"));
 		Assert.False (Get ("Fan").activeSelf);
-		Assert.False (rotationwings.startrotate || rotationwings1.startrotate1);
-		Assert.Contains ("sound heli stop", Said ());
-		Assert.True (Get<Rigidbody> ("Car1").useGravity);
-		Assert.False (DriveMe.IsFlyCar);
+		AssertFlightEnded ();
 	}
 
 	[Fact]
