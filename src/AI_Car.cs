@@ -70,7 +70,7 @@ public class AI_Car : MonoBehaviour {
 
 		foreach (Transform path_objs in _path) {
 
-			if(path_objs != transform){
+			if(path_objs != pathGroup){
 				
 				path.Add (path_objs);
 			}

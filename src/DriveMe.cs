@@ -138,9 +138,8 @@ public class DriveMe : MonoBehaviour {
 
 		foreach (Transform paths in path_objs) {
 
-			// Leaves out this car's own transform in case it is a child of ResetPoint. The root
-			// ResetPoint itself is kept as a candidate.
-			if(paths != transform){
+			// Leaves out the root ResetPoint itself: only its children are reset points.
+			if(paths != ResetPoint){
 
 				path_objs = ResetPoint.GetComponentsInChildren<Transform> ();
 				path.Add (paths);
@@ -195,6 +194,7 @@ public class DriveMe : MonoBehaviour {
 
 		forCheck = true;
 
+		StopCoroutine("BusterOff");
 		StartCoroutine("BusterOff");
 
 		foreach (GameObject go in particle) {
@@ -403,9 +403,10 @@ public class DriveMe : MonoBehaviour {
 		PA.GameOverAlert.enabled = true;
 
 		GameObject GO = GameObject.Find("Add");
-	
+		if (GO) {
 			GoogleMobileAdsDemoScript script = GO.GetComponent <GoogleMobileAdsDemoScript>();
 			script.showIV ();
+		}
 
 		// A time scale of 0 stops physics and timed coroutines until the scene reloads.
 		Time.timeScale = 0;

@@ -298,7 +298,7 @@ public class GameTests {
 
 	[Fact]
 	public void ResetGoesToTheNearestPoint () {
-		Run ("wait 0.02", "place Car1 -2800 300 -1000", "velocity Car1 5 5 5", "tap Car1 ResetCar");
+		Run ("wait 0.02", "place Car1 0 0 0", "velocity Car1 5 5 5", "tap Car1 ResetCar");
 		Assert.Equal (Get ("ResetB").transform.position, Get ("Car1").transform.position);
 		Assert.Equal (Vector3.zero, Get<Rigidbody> ("Car1").velocity);
 	}
@@ -357,21 +357,24 @@ public class GameTests {
 		Assert.False (Get ("Fan").activeSelf);
 	}
 
-	[Fact]
-	public void GameOverFreezesTime () {
+	[Theory]
+	[InlineData (true)]
+	[InlineData (false)]
+	public void GameOverFreezesTime (bool ads) {
+		if (!ads) {
+			UnityEngine.Object.Destroy (Get ("Add"));
+		}
 		Run ("wait 0.02");
 		Said ();
 		Run ("tap Car1 kinematicss");
 		Assert.True (Get<Canvas> ("GameOver").enabled);
-		Assert.Contains ("ad interstitial", Said ());
+		Assert.Equal (ads, Said ().Contains ("ad interstitial"));
 		Assert.Equal (0, Time.timeScale);
 	}
 
 	[Fact]
 	public void AICarSteersTowardItsWaypoint () {
-		Run ("wait 0.02", "place WP1 3 0 4");
-		Get<AI_Car> ("AICar").curentObj = 1;
-		Run ("wait 0.02");
+		Run ("wait 0.02", "place WP1 3 0 4", "wait 0.02");
 		Assert.Equal (30, Get<WheelCollider> ("FrontLeftWheel").steerAngle, 3);
 	}
 
@@ -379,11 +382,10 @@ public class GameTests {
 	public void AICarMovesOnAndWraps () {
 		AI_Car ai = Get<AI_Car> ("AICar");
 		Run ("wait 0.02", "place AICar 0 0 38");
-		ai.curentObj = 1;
 		Run ("wait 0.02");
-		Assert.Equal (2, ai.curentObj);
+		Assert.Equal (1, ai.curentObj);
 		Run ("place AICar 20 0 1");
-		ai.curentObj = 3;
+		ai.curentObj = 2;
 		Run ("wait 0.02");
 		Assert.Equal (0, ai.curentObj);
 	}
@@ -393,7 +395,7 @@ public class GameTests {
 		WheelCollider rear = Get<WheelCollider> ("RearLeftWheel");
 		Run ("wait 0.02", "velocity AICar 0 0 3", "wait 0.02");
 		Assert.Equal ((20f, 0f), (rear.motorTorque, rear.brakeTorque));
-		Run ("place AICar 0 0 16", "wait 0.02");
+		Run ("place AICar 0 0 36", "wait 0.02");
 		Assert.Equal ((-1f, 100f), (rear.motorTorque, rear.brakeTorque));
 		Run ("place AICar 0 0 0", "velocity AICar 0 0 10", "wait 0.02");
 		Assert.Equal ((-1f, 100f), (rear.motorTorque, rear.brakeTorque));
