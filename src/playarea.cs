@@ -11,7 +11,7 @@ public class playarea : MonoBehaviour {
     public Canvas pause;
     public Text Timer;
     public int TimeS;
-    int temptime;
+    int startTime;
     public Canvas LowFuelAlert;
     public Canvas NoInternetAlert;
     public Canvas GameOverAlert;
@@ -20,7 +20,7 @@ public class playarea : MonoBehaviour {
     void Start() {
         // Keeps the starting fuel time so refuelling can restore it, or double it, after TimeS has
         // run down.
-        temptime = TimeS;
+        startTime = TimeS;
         PlayerPrefs.SetInt("plane", 0);
         pause.enabled = false;
         LowFuelAlert.enabled = false;
@@ -146,8 +146,8 @@ public class playarea : MonoBehaviour {
         if (www.error == null) {
             // timeScale must be restored first, or the restarted GoTimer would never advance.
             Time.timeScale = 1;
-            // Doubles the starting fuel, e.g. temptime 90 gives 180 seconds (03:00).
-            TimeS = temptime * 2;
+            // Doubles the starting fuel, e.g. startTime 90 gives 180 seconds (03:00).
+            TimeS = startTime * 2;
             StartCoroutine("GoTimer");
 
 
@@ -169,20 +169,20 @@ public class playarea : MonoBehaviour {
     public void ReFuel() {
         ClickSound();
         LowFuelAlert.enabled = false;
-        StartCoroutine("checkInternetConnection123");
+        StartCoroutine("checkInternetConnectionForRefuel");
     }
 
     /// <summary>
     /// Same online check as checkInternetConnection, but restores the starting fuel time instead of
     /// doubling it.
     /// </summary>
-    IEnumerator checkInternetConnection123() {
+    IEnumerator checkInternetConnectionForRefuel() {
 
         WWW www = new WWW("http://google.com");
         yield return www;
         if (www.error == null) {
             Time.timeScale = 1;
-            TimeS = (temptime);
+            TimeS = startTime;
             StartCoroutine("GoTimer");
 
 
