@@ -15,23 +15,23 @@ public class CamHandle : MonoBehaviour {
 	private float DefaultFOV = 60f;
 
 	int camint;
-	int k;
+	int carIndex;
 
 	void Start(){
 
 		// Index of the chosen car from saved preferences. Only that car is activated, and it must
 		// fall within UserCar.
-		k = PlayerPrefs.GetInt ("UserCar");
+		carIndex = PlayerPrefs.GetInt ("UserCar");
 
 		foreach (GameObject go in UserCar) {
 			
 			go.SetActive (false);
 		}
 
-			UserCar[k].SetActive (true);
+			UserCar[carIndex].SetActive (true);
 
-			transform.position = UserCar [k].transform.position;
-			transform.rotation = UserCar [k].transform.rotation;
+			transform.position = UserCar [carIndex].transform.position;
+			transform.rotation = UserCar [carIndex].transform.rotation;
 
 	}
 	void LateUpdate ()
@@ -39,7 +39,7 @@ public class CamHandle : MonoBehaviour {
 		// Follows the angle set in FixedUpdate rather than the car's heading directly, so
 		// reversing can swing the camera.
 		float wantedAngle = rotationVector.y;		
-		float wantedHeight = UserCar [k].transform.position.y + height;
+		float wantedHeight = UserCar [carIndex].transform.position.y + height;
 		
 		float myAngle = transform.eulerAngles.y;
 		float myHeight = transform.position.y;
@@ -49,31 +49,31 @@ public class CamHandle : MonoBehaviour {
 		
 		Quaternion currentRotation = Quaternion.Euler (0f, myAngle, 0f);
 		
-		transform.position = UserCar [k].transform.position;
+		transform.position = UserCar [carIndex].transform.position;
 		// Sets the camera back from the car by distance along the damped angle, then the height is
 		// replaced with the damped height.
 		transform.position -= currentRotation * Vector3.forward * distance;
 		
 		transform.position = new Vector3 (transform.position.x, myHeight, transform.position.z);
-		transform.LookAt (UserCar [k].transform);
+		transform.LookAt (UserCar [carIndex].transform);
 	}
 
 	void FixedUpdate(){
 	
-		Vector3 localVelocity = UserCar[k].transform.InverseTransformDirection (UserCar[k].GetComponent<Rigidbody>().velocity);
+		Vector3 localVelocity = UserCar[carIndex].transform.InverseTransformDirection (UserCar[carIndex].GetComponent<Rigidbody>().velocity);
 
 		// When backing up faster than 0.3 units per second, the target angle turns 140 degrees
 		// from the car's heading.
 		if (localVelocity.z < -0.3) {
-			rotationVector.y = UserCar[k].transform.eulerAngles.y + 140;
+			rotationVector.y = UserCar[carIndex].transform.eulerAngles.y + 140;
 		}else {
-			rotationVector.y = UserCar[k].transform.eulerAngles.y;
+			rotationVector.y = UserCar[carIndex].transform.eulerAngles.y;
 		}
 
-		float acc = UserCar[k].GetComponent<Rigidbody>().velocity.magnitude;
+		float speed = UserCar[carIndex].GetComponent<Rigidbody>().velocity.magnitude;
 
 		// Field of view widens with speed. At 20 units per second it is 60 + 20 * 0.5 = 70.
-		GetComponent<Camera> ().fieldOfView = DefaultFOV + acc * zoomRacio;
+		GetComponent<Camera> ().fieldOfView = DefaultFOV + speed * zoomRacio;
 	}
 
 	public void CamClick(){
