@@ -241,13 +241,13 @@ public class DriveMe : MonoBehaviour {
 				// switch this between 90 and 45.
 				transform.Translate (Vector3.forward * Time.deltaTime * MoveSkySpeed);
 
-				float e = JoyObject.transform.localPosition.x;
+				float stickX = JoyObject.transform.localPosition.x;
 
-				float turn = e / 2;
-				float tilt = -e / 2;
+				float turn = stickX / 2;
+				float tilt = -stickX / 2;
 				
-				float f = JoyObject.transform.localPosition.y;
-				float pitch = -f / 3;
+				float stickY = JoyObject.transform.localPosition.y;
+				float pitch = -stickY / 3;
 				
 				// Joystick x turns, joystick y pitches the nose, both scaled by 2.7. The tilt
 				// value is computed but not applied.
@@ -302,15 +302,11 @@ public class DriveMe : MonoBehaviour {
 
 	public void BreakDown(){
 		
-		GameObject GO = GameObject.Find("forSound");
-
 		forCheck = false;
 		revCheck = true;
 	}
 
 	public void BreakUp(){
-
-		GameObject GO = GameObject.Find("forSound");
 
 		forCheck = false;
 		revCheck = false;
