@@ -11,17 +11,17 @@ public class BTScale : MonoBehaviour {
 
 		// Uses the smaller of the width and height ratios against a 1032x600 reference, so the
 		// element keeps its proportions and fits both ways.
-		float size1 = parentsize.rect.width / 1032f;
-		float size2 = parentsize.rect.height / 600f;
+		float widthScale = parentsize.rect.width / 1032f;
+		float heightScale = parentsize.rect.height / 600f;
 
 		float size = 0f;
 
-		if (size1 < size2) {
+		if (widthScale < heightScale) {
 
-			size = size1;
+			size = widthScale;
 		} else {
 
-			size = size2;
+			size = heightScale;
 		}
 
 		GetComponent<RectTransform> ().sizeDelta = new Vector2 (realwidth*size , realheight*size);
