@@ -24,8 +24,7 @@ public class FolowCam : MonoBehaviour {
 		// The offset is applied in the car's local space, so the camera stays behind however the
 		// car turns.
 		Vector3 Wantedpos = car.position + car.rotation * distance;
-		Vector3 CurrentPie = Vector3.Lerp (transform.position, Wantedpos, positiondamping * Time.deltaTime);
-		transform.position = CurrentPie;
+		transform.position = Vector3.Lerp (transform.position, Wantedpos, positiondamping * Time.deltaTime);
 
 		// Using the car's up axis keeps the camera rolling with the car when it banks or flips.
 		Quaternion rotation = Quaternion.LookRotation (car.position - transform.position, car.up);
